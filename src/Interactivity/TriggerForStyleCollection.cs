@@ -4,6 +4,7 @@
  */
 using System.Windows;
 using System.Windows.Interactivity;
+using TriggerBase = System.Windows.Interactivity.TriggerBase;
 
 namespace WirelessAccessPoint.Interactivity
 {

@@ -148,6 +148,20 @@ namespace WirelessAccessPoint.InteropServices
         DOT11_AUTH_ALGO_IHV_END = 0Xffffffff,
     }
 
+    public enum DOT11_CIPHER_ALGORITHM : uint
+    {
+        DOT11_CIPHER_ALGO_NONE = 0x00,
+        DOT11_CIPHER_ALGO_WEP40 = 0x01,
+        DOT11_CIPHER_ALGO_TKIP = 0x02,
+        DOT11_CIPHER_ALGO_CCMP = 0x04,
+        DOT11_CIPHER_ALGO_WEP104 = 0x05,
+        DOT11_CIPHER_ALGO_WPA_USE_GROUP = 0x100,
+        DOT11_CIPHER_ALGO_RSN_USE_GROUP = 0x100,
+        DOT11_CIPHER_ALGO_WEP = 0x101,
+        DOT11_CIPHER_ALGO_IHV_START = 0x80000000,
+        DOT11_CIPHER_ALGO_IHV_END = 0xffffffff,
+    }
+
     public enum DOT11_PHY_TYPE : uint
     {
         dot11_phy_type_unknown = 0,

@@ -48,7 +48,7 @@ namespace WirelessAccessPoint.Resources {
         }
         
         /// <summary>
-        ///   type DOT11_AUTH_ALGO_RSNA_PSK4 に似ている {0} DOT11_AUTH_ALGO_RSNA_PSK4 のようなローカライズされた文字列を検索します。
+        ///   WPA2-PSK に類似しているローカライズされた文字列を検索します。
         /// </summary>
         internal static string DOT11_AUTH_ALGO_RSNA_PSK {
             get {
@@ -57,7 +57,7 @@ namespace WirelessAccessPoint.Resources {
         }
         
         /// <summary>
-        ///   type DOT11_AUTH_ALGO_WPA_PSK3 に似ている {0} DOT11_AUTH_ALGO_WPA_PSK3 のようなローカライズされた文字列を検索します。
+        ///   WPA-PSK に類似しているローカライズされた文字列を検索します。
         /// </summary>
         internal static string DOT11_AUTH_ALGO_WPA_PSK {
             get {

@@ -111,7 +111,7 @@ namespace WirelessAccessPoint.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0}文字以上{1}文字以内で入力してください。.
+        ///   Looks up a localized string similar to {2}文字以上{1}文字以内で入力してください。.
         /// </summary>
         public static string StringLengthMessage {
             get {

@@ -98,7 +98,7 @@ namespace WirelessAccessPoint.Services
             // 無線LANハンドルを要求する
             uint negotiatedVersion;
             var error = Wlanapi.WlanOpenHandle(2, IntPtr.Zero, out negotiatedVersion, ref handle);
-            if (error != Define.ERROR_SUCCESS)
+            if (error != WinError.ERROR_SUCCESS)
             {
                 throw new Exception(FormatMessage("WlanOpenHandle", error));
             }
@@ -108,7 +108,7 @@ namespace WirelessAccessPoint.Services
             if (handle != IntPtr.Zero)
             {
                 var error = Wlanapi.WlanCloseHandle(handle, IntPtr.Zero);
-                if (error != Define.ERROR_SUCCESS)
+                if (error != WinError.ERROR_SUCCESS)
                 {
                     throw new Exception(FormatMessage("WlanCloseHandle", error));
                 }
@@ -119,7 +119,7 @@ namespace WirelessAccessPoint.Services
             // 初期値を設定する
             WLAN_HOSTED_NETWORK_REASON failReason;
             var error = Wlanapi.WlanHostedNetworkInitSettings(handle, out failReason, IntPtr.Zero);
-            if (error != Define.ERROR_SUCCESS)
+            if (error != WinError.ERROR_SUCCESS)
             {
                 throw new Exception(FormatMessage("WlanHostedNetworkInitSettings", error, failReason));
             }
@@ -136,7 +136,7 @@ namespace WirelessAccessPoint.Services
             try
             {
                 var error = Wlanapi.WlanHostedNetworkQueryStatus(handle, out unmanatgedData, IntPtr.Zero);
-                if (error != Define.ERROR_SUCCESS)
+                if (error != WinError.ERROR_SUCCESS)
                 {
                     throw new Exception(FormatMessage("WlanHostedNetworkQueryStatus", error));
                 }
@@ -192,7 +192,7 @@ namespace WirelessAccessPoint.Services
                 WLAN_OPCODE_VALUE_TYPE type;
                 uint datalen;
                 var error = Wlanapi.WlanHostedNetworkQueryProperty(handle, WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings, out datalen, out unmanatgedData1, out type, IntPtr.Zero);
-                if (error != Define.ERROR_SUCCESS)
+                if (error != WinError.ERROR_SUCCESS)
                 {
                     throw new Exception(FormatMessage("WlanHostedNetworkQueryProperty", error));
                 }
@@ -219,7 +219,7 @@ namespace WirelessAccessPoint.Services
                 WLAN_OPCODE_VALUE_TYPE type;
                 uint datalen;
                 var error = Wlanapi.WlanHostedNetworkQueryProperty(handle, WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_security_settings, out datalen, out unmanatgedData2, out type, IntPtr.Zero);
-                if (error != Define.ERROR_SUCCESS)
+                if (error != WinError.ERROR_SUCCESS)
                 {
                     throw new Exception(FormatMessage("WlanHostedNetworkQueryProperty", error));
                 }
@@ -251,7 +251,7 @@ namespace WirelessAccessPoint.Services
                 bool persistent;
                 WLAN_HOSTED_NETWORK_REASON failReason;
                 var error = Wlanapi.WlanHostedNetworkQuerySecondaryKey(handle, out keyLength, out unmanatgedData, out isPassPhrase, out persistent, out failReason, IntPtr.Zero);
-                if (error != Define.ERROR_SUCCESS)
+                if (error != WinError.ERROR_SUCCESS)
                 {
                     throw new Exception(FormatMessage("WlanHostedNetworkQuerySecondaryKey", error, failReason));
                 }
@@ -291,7 +291,7 @@ namespace WirelessAccessPoint.Services
 
                 WLAN_HOSTED_NETWORK_REASON failReason;
                 var error = Wlanapi.WlanHostedNetworkSetProperty(handle, WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_enable, (uint)Marshal.SizeOf(typeof(bool)), unmanatgedData1, out failReason, IntPtr.Zero);
-                if (error != Define.ERROR_SUCCESS)
+                if (error != WinError.ERROR_SUCCESS)
                 {
                     throw new Exception(FormatMessage("WlanHostedNetworkSetProperty", error, failReason));
                 }
@@ -327,7 +327,7 @@ namespace WirelessAccessPoint.Services
 
                 WLAN_HOSTED_NETWORK_REASON failReason;
                 var error = Wlanapi.WlanHostedNetworkSetProperty(handle, WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings, (uint)Marshal.SizeOf(connectionSetting), unmanatgedData2, out failReason, IntPtr.Zero);
-                if (error != Define.ERROR_SUCCESS)
+                if (error != WinError.ERROR_SUCCESS)
                 {
                     throw new Exception(FormatMessage("WlanHostedNetworkSetProperty", error, failReason));
                 }
@@ -352,7 +352,7 @@ namespace WirelessAccessPoint.Services
             // アクセスポイントセカンダリキーを設定する
             WLAN_HOSTED_NETWORK_REASON failReason;
             var error = Wlanapi.WlanHostedNetworkSetSecondaryKey(handle, (uint)selectedHostedNetwork.PassPhrase.Length + 1, selectedHostedNetwork.PassPhrase, true, true, out failReason, IntPtr.Zero);
-            if (error != Define.ERROR_SUCCESS)
+            if (error != WinError.ERROR_SUCCESS)
             {
                 throw new Exception(FormatMessage("WlanHostedNetworkSetSecondaryKey", error, failReason));
             }
@@ -366,7 +366,7 @@ namespace WirelessAccessPoint.Services
             // アクセスポイントを起動する
             WLAN_HOSTED_NETWORK_REASON failReason;
             var error = Wlanapi.WlanHostedNetworkForceStart(handle, out failReason, IntPtr.Zero);
-            if (error != Define.ERROR_SUCCESS)
+            if (error != WinError.ERROR_SUCCESS)
             {
                 throw new Exception(FormatMessage("WlanHostedNetworkForceStart", error, failReason));
             }
@@ -380,7 +380,7 @@ namespace WirelessAccessPoint.Services
             // アクセスポイントを停止する
             WLAN_HOSTED_NETWORK_REASON failReason;
             var error = Wlanapi.WlanHostedNetworkForceStop(handle, out failReason, IntPtr.Zero);
-            if (error != Define.ERROR_SUCCESS)
+            if (error != WinError.ERROR_SUCCESS)
             {
                 throw new Exception(FormatMessage("WlanHostedNetworkForceStop", error, failReason));
             }
@@ -401,12 +401,12 @@ namespace WirelessAccessPoint.Services
                     var error = Iphlpapi.GetIpNetTable(IntPtr.Zero, ref dwSize, true);
                     switch (error)
                     {
-                        case Define.ERROR_INSUFFICIENT_BUFFER:
-                        case Define.ERROR_SUCCESS:
+                        case WinError.ERROR_INSUFFICIENT_BUFFER:
+                        case WinError.ERROR_SUCCESS:
                             // dwSize にバッファのサイズが設定される
                             table = Marshal.AllocCoTaskMem((int)dwSize);
                             error = Iphlpapi.GetIpNetTable(table, ref dwSize, true);
-                            if (error != Define.ERROR_SUCCESS)
+                            if (error != WinError.ERROR_SUCCESS)
                             {
                                 throw new Exception(FormatMessage("GetIpNetTable", error));
                             }
@@ -476,7 +476,7 @@ namespace WirelessAccessPoint.Services
         private string FormatMessage(uint error)
         {
             var builder = new StringBuilder(256);
-            Kernel32.FormatMessage(Define.FORMAT_MESSAGE_FROM_SYSTEM,
+            Kernel32.FormatMessage(WinBase.FORMAT_MESSAGE_FROM_SYSTEM,
                                  IntPtr.Zero,
                                  error, 0, builder, builder.Capacity, IntPtr.Zero);
 
