@@ -270,7 +270,7 @@ uint32_t WlanHostedNetworkQuerySecondaryKey(void *handle, uint32_t *key_length, 
     return ERROR_SUCCESS;
 }
 
-/* Reads up to max rows of the ARP table; with rows NULL it only counts them. */
+/* Reads up to max rows of the ARP table and gives how many; with rows NULL it only counts them. */
 static uint32_t read_arp(IPNETROW *rows, uint32_t max)
 {
     const char *path = getenv("WLAN_STUB_ARP");
@@ -289,7 +289,9 @@ static uint32_t read_arp(IPNETROW *rows, uint32_t max)
         if (sscanf(line, "%63s %x %x %63s %63s %63s", ip, &hw_type, &flags, hw, mask, device) != 6
             || !parse_mac(hw, mac))
             continue;
-        if (rows != NULL && count < max) {
+        if (rows != NULL) {
+            if (count == max)
+                break;
             IPNETROW *row = &rows[count];
             memset(row, 0, sizeof(*row));
             row->index = if_nametoindex(device);
@@ -316,8 +318,7 @@ uint32_t GetIpNetTable(void *table, uint32_t *size, int32_t order)
         return ERROR_INSUFFICIENT_BUFFER;
     }
     memset(table, 0, needed);
-    uint32_t filled = read_arp((IPNETROW *)((char *)table + sizeof(uint32_t)), count);
-    *(uint32_t *)table = filled < count ? filled : count;
+    *(uint32_t *)table = read_arp((IPNETROW *)((char *)table + sizeof(uint32_t)), count);
     return ERROR_SUCCESS;
 }
 
