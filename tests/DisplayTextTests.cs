@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Net;
 using WirelessAccessPoint.Core;
 using WirelessAccessPoint.InteropServices;
@@ -40,11 +41,24 @@ namespace WirelessAccessPoint.Tests
         }
 
         [Fact]
+        public void PeerAnnouncesItsAddressTextWhenTheAddressChanges()
+        {
+            var peer = new HostedNetworkPeer();
+            var announced = new List<string>();
+            peer.PropertyChanged += (sender, e) => announced.Add(e.PropertyName);
+
+            peer.PeerIPAddress = IPAddress.Parse("192.168.137.23");
+
+            Assert.Contains("PeerIPAddressString", announced);
+        }
+
+        [Fact]
         public void SharingShowsOneAddressALine()
         {
             var sharing = new NetSharing { IPAddresses = new[] { IPAddress.Parse("192.168.137.1"), IPAddress.Parse("10.0.0.5") } };
 
             Assert.Equal("192.168.137.1\n10.0.0.5", sharing.IPAddressesString);
+            Assert.Equal("", new NetSharing().IPAddressesString);
         }
 
         [Fact]

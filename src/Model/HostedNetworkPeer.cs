@@ -61,6 +61,9 @@ namespace WirelessAccessPoint.Model
                 {
                     this.peerIPAddress = value;
                     this.OnPropertyChanged(() => this.PeerIPAddress);
+                    // PeerIPAddressString is derived from this value and has no setter, so it is
+                    // announced here too.
+                    this.OnPropertyChanged(() => this.PeerIPAddressString);
                 }
             }
         }

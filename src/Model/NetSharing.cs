@@ -180,12 +180,12 @@ namespace WirelessAccessPoint.Model
         }
 
         /// <summary>
-        /// Places one address per line; an empty array gives an empty string, and two addresses
-        /// give two lines with no trailing newline.
+        /// Places one address per line; no array or an empty one gives an empty string, and two
+        /// addresses give two lines with no trailing newline.
         /// </summary>
         public string IPAddressesString
         {
-            get { return String.Join("\n", this.IPAddresses.Select(i => i.ToString())); }
+            get { return this.IPAddresses == null ? String.Empty : String.Join("\n", this.IPAddresses.Select(i => i.ToString())); }
         }
 
         public override bool Equals(object obj)
