@@ -25,11 +25,21 @@ namespace WirelessAccessPoint.Interactivity
     {
         private static readonly PropertyInfo resolvedSource;
         private static readonly PropertyInfo resolvedSourcePropertyName;
+        private static readonly PropertyInfo selection;
+        private static readonly PropertyInfo selectionStart;
+        private static readonly PropertyInfo textPointerOffset;
+        private static readonly MethodInfo select;
         static InputTextValidationPasswordBoxBehavior()
         {
             // リフレクション情報を取得する
             resolvedSource = typeof(BindingExpression).GetProperty("SourceItem", BindingFlags.NonPublic | BindingFlags.Instance);
             resolvedSourcePropertyName = typeof(BindingExpression).GetProperty("SourcePropertyName", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            // キャレット位置の取得と設定（PasswordBoxは公開していない）
+            selection = typeof(PasswordBox).GetProperty("Selection", BindingFlags.NonPublic | BindingFlags.Instance);
+            selectionStart = typeof(PasswordBox).Assembly.GetType("System.Windows.Documents.ITextRange").GetProperty("Start");
+            textPointerOffset = typeof(PasswordBox).Assembly.GetType("System.Windows.Documents.ITextPointer").GetProperty("Offset");
+            select = typeof(PasswordBox).GetMethod("Select", BindingFlags.NonPublic | BindingFlags.Instance);
         }
         private bool isActiveIme;
         private bool isActiveTextChanged;
@@ -65,8 +75,10 @@ namespace WirelessAccessPoint.Interactivity
                         var sourcePropertyName = resolvedSourcePropertyName.GetValue(bindingExpression, null) as string;
                         
                         // 最大文字数（長さ制限属性）が存在したら制御する
-                        var property = TypeDescriptor.GetProperties(source)[sourcePropertyName];
-                        foreach (var attr in property.Attributes)
+                        // 参照元が未解決（データコンテキスト未設定など）ならプロパティ名も属性もない
+                        var property = sourcePropertyName != null ? TypeDescriptor.GetProperties(source)[sourcePropertyName] : null;
+                        var attributes = property != null ? property.Attributes : AttributeCollection.Empty;
+                        foreach (var attr in attributes)
                         {
                             var stringLengthAttr = attr as StringLengthAttribute;
                             if (stringLengthAttr != null)
@@ -113,8 +125,9 @@ namespace WirelessAccessPoint.Interactivity
                             var source = resolvedSource.GetValue(bindingExpression, null);
                             var sourcePropertyName = resolvedSourcePropertyName.GetValue(bindingExpression, null) as string;
 
-                            var property = TypeDescriptor.GetProperties(source)[sourcePropertyName];
-                            foreach (var attr in property.Attributes)
+                            var property = sourcePropertyName != null ? TypeDescriptor.GetProperties(source)[sourcePropertyName] : null;
+                            var attributes = property != null ? property.Attributes : AttributeCollection.Empty;
+                            foreach (var attr in attributes)
                             {
                                 // 入力文字を変換する（属性で定義されたメソッドを実行する）
                                 var converterAttr = attr as InputConverterAttribute;
@@ -134,9 +147,13 @@ namespace WirelessAccessPoint.Interactivity
                             }
 
                             // 変化がある場合は反映する
+                            // Passwordを設定するとキャレットが先頭に戻るため、消した文字数だけ手前の位置に戻す
                             if (target != AssociatedObject.Password)
                             {
+                                var caret = (int)textPointerOffset.GetValue(selectionStart.GetValue(selection.GetValue(AssociatedObject, null), null), null)
+                                    - (AssociatedObject.Password.Length - target.Length);
                                 AssociatedObject.Password = target;
+                                select.Invoke(AssociatedObject, new object[] { Math.Max(caret, 0), 0 });
                             }
                         }
                     }

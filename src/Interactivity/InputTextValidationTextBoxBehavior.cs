@@ -76,8 +76,11 @@ namespace WirelessAccessPoint.Interactivity
                 var source = resolvedSource.GetValue(bindingExpression, null);
                 var sourcePropertyName = resolvedSourcePropertyName.GetValue(bindingExpression, null) as string;
 
-                var propertyDescriptor = TypeDescriptor.GetProperties(source)[sourcePropertyName];
-                foreach (var attribute in propertyDescriptor.Attributes)
+                // An unresolved source (no data context yet, or a broken path) has no property
+                // name and no descriptor, so there are no attributes to apply.
+                var propertyDescriptor = sourcePropertyName != null ? TypeDescriptor.GetProperties(source)[sourcePropertyName] : null;
+                var attributes = propertyDescriptor != null ? propertyDescriptor.Attributes : AttributeCollection.Empty;
+                foreach (var attribute in attributes)
                 {
                     var stringLengthAttribute = attribute as StringLengthAttribute;
                     if (stringLengthAttribute != null)
@@ -129,10 +132,11 @@ namespace WirelessAccessPoint.Interactivity
                     var source = resolvedSource.GetValue(bindingExpression, null);
                     var sourcePropertyName = resolvedSourcePropertyName.GetValue(bindingExpression, null) as string;
 
-                    var propertyDescriptor = TypeDescriptor.GetProperties(source)[sourcePropertyName];
+                    var propertyDescriptor = sourcePropertyName != null ? TypeDescriptor.GetProperties(source)[sourcePropertyName] : null;
+                    var attributes = propertyDescriptor != null ? propertyDescriptor.Attributes : AttributeCollection.Empty;
                     // Converters run before filters, so a conversion such as VbStrConv.Narrow
                     // changes the characters first and the filters test the changed ones.
-                    foreach (var attribute in propertyDescriptor.Attributes)
+                    foreach (var attribute in attributes)
                     {
                         var converterAttribute = attribute as InputConverterAttribute;
                         if (converterAttribute != null)
@@ -141,7 +145,7 @@ namespace WirelessAccessPoint.Interactivity
                         }
                     }
 
-                    foreach (var attribute in propertyDescriptor.Attributes)
+                    foreach (var attribute in attributes)
                     {
                         var filter = attribute as InputTextFilterAttribute;
                         if (filter != null)
