@@ -124,6 +124,7 @@ namespace WirelessAccessPoint.InteropServices
         public const uint ERROR_NOT_SUPPORTED = 50;
         public const uint ERROR_INVALID_PARAMETER = 87;
         public const uint ERROR_INSUFFICIENT_BUFFER = 122;
+        public const uint ERROR_NO_DATA = 232;
         public const uint ERROR_SERVICE_NOT_ACTIVE = 1062;
         public const uint ERROR_BAD_PROFILE = 1206;
         public const uint ERROR_REMOTE_SESSION_LIMIT_EXCEEDED = 1220;

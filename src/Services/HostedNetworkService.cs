@@ -440,6 +440,9 @@ namespace WirelessAccessPoint.Services
                                 }
                             }
                             break;
+                        case WinError.ERROR_NO_DATA:
+                            // ARPキャッシュが空なので、接続端末のIPアドレスは不明のまま
+                            break;
                         default:
                             throw new Exception(FormatMessage("GetIpNetTable", error));
                     }
